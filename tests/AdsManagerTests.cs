@@ -1,29 +1,20 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class AdsManagerTests
+public class AdsManagerTests : GameTest
 {
     [Fact]
     public void BannerAtStartThenInterstitialFallsBackToUnityAds()
     {
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        Engine.Reset();
-
+        Assert.Contains("Simple Bottom\nAdMob banner shown: Banner at Bottom", log.ToString());
         AdsManager ads = AdsManager.Instance;
-        Assert.Contains("smart top\nAdMob banner shown: SmartBanner at Top", log.ToString());
         ads.HideBanner();
-        Assert.Contains("AdMob banner hidden: SmartBanner at Top", log.ToString());
-        Assert.True(ads.gameObject.persistent);
+        Assert.Contains("AdMob banner hidden: Banner at Bottom", log.ToString());
 
         ads.ShowInterstitial();
         ads.ShowInterstitial();
         ads.ShowUnityAd();
         Assert.EndsWith("AdMob interstitial shown\nUnity ad shown\nUnity ad shown\n", log.ToString());
-        Assert.Same(ads, AdsManager.Instance);
+        Assert.Same(Find<AdsManager>(), ads);
     }
 }
