@@ -101,7 +101,7 @@ public class Play_UI : MonoBehaviour {
 
         }
         PetrolFillImage.fillAmount = 0;       
-        StopCoroutine("TimerCo");
+        StopCoroutine("timerco");
         refillFuelPanel.SetActive(true);
         // A near-zero time scale stalls driving and the scaled-time waits while the refill panel
         // is open.
@@ -119,6 +119,7 @@ public class Play_UI : MonoBehaviour {
             PetrolFillImage.fillAmount = 1;
             Time.timeScale = 1;
             PlayerPrefs.SetFloat("Petrol", 1);
+            StartCoroutine("timerco");
         }
         else
         {
@@ -159,7 +160,7 @@ public class Play_UI : MonoBehaviour {
         Time.timeScale = 1;
         PetrolFillImage.fillAmount = 1;
         PlayerPrefs.SetFloat("Petrol", 1);
-        StartCoroutine("TimerCo");
+        StartCoroutine("timerco");
         StartCoroutine("PetrolCo");
     }
 
@@ -182,6 +183,7 @@ public class Play_UI : MonoBehaviour {
     public void OnBackAdsSkip()
     {
         refillFuelPanel.SetActive(true);
+        adsSkipPanel.SetActive(false);
     }
 
     //---cmaera change---

@@ -27,6 +27,13 @@ public class LevelTests : GameTest
         Assert.Equal(0.00001f, Time.timeScale);
     }
 
+    void TimerCountsOneASecond()
+    {
+        int left = int.Parse(ui.timertext.text);
+        Do("wait 10");
+        Assert.Equal((left - 10).ToString(), ui.timertext.text);
+    }
+
     int Count(string text)
     {
         return Regex.Matches(log.ToString(), text).Count;
@@ -77,6 +84,7 @@ public class LevelTests : GameTest
         Assert.Equal(1f, ui.PetrolFillImage.fillAmount);
         Assert.Equal(1f, PlayerPrefs.GetFloat("Petrol"));
         Assert.Equal(1f, Time.timeScale);
+        TimerCountsOneASecond();
     }
 
     [Fact]
@@ -94,6 +102,7 @@ public class LevelTests : GameTest
         Assert.True(ui.adsSkipPanel.activeSelf);
         Do("click OnBackAdsSkip");
         Assert.True(ui.refillFuelPanel.activeSelf);
+        Assert.False(ui.adsSkipPanel.activeSelf);
 
         Do("ad finished", "click RewardedAds");
         Assert.True(ui.rewardedAdsPanel.activeSelf);
@@ -102,6 +111,8 @@ public class LevelTests : GameTest
         Assert.Equal(1f, ui.PetrolFillImage.fillAmount);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(100, PlayerPrefs.GetInt("TotalCoins"));
+        TimerCountsOneASecond();
+        Assert.Equal(0, Count("couldn't be started"));
     }
 
     [Fact]
