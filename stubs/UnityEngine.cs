@@ -305,7 +305,7 @@ namespace UnityEngine
             public double until;
         }
 
-        public const float FrameTime = 1f / 64;
+        const float FrameTime = 1f / 64;
         public static List<GameObject> objects = new List<GameObject>();
         public static List<Routine> routines = new List<Routine>();
         public static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
