@@ -11,7 +11,7 @@ public class RCC_Settings
 
 public class RCC_Camera : MonoBehaviour
 {
-    public const int ModeCount = 3;
+    const int ModeCount = 3;
     public float height = 8;
     public int cameraMode;
 

@@ -10,7 +10,7 @@ namespace UnityEngine
     public class Object
     {
         public string name;
-        public bool destroyed;
+        internal bool destroyed;
 
         static bool Alive(Object o)
         {
@@ -76,8 +76,8 @@ namespace UnityEngine
     {
         public string tag = "Untagged";
         public bool activeSelf = true;
-        public bool persistent;
-        public List<Component> components = new List<Component>();
+        internal bool persistent;
+        internal List<Component> components = new List<Component>();
         public Transform transform;
 
         public GameObject(string name)
@@ -165,8 +165,8 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
-        public bool awoken;
-        public bool started;
+        internal bool awoken;
+        internal bool started;
 
         public static void print(object message)
         {
@@ -296,7 +296,7 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public class Routine
+        internal class Routine
         {
             public MonoBehaviour owner;
             public string name;
@@ -307,17 +307,17 @@ namespace UnityEngine
 
         const float FrameTime = 1f / 64;
         public static List<GameObject> objects = new List<GameObject>();
-        public static List<Routine> routines = new List<Routine>();
-        public static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
-        public static int activeScene = -1;
-        public static int pendingScene = -1;
-        public static bool loading;
+        internal static List<Routine> routines = new List<Routine>();
+        internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
+        internal static int activeScene = -1;
+        internal static int pendingScene = -1;
+        static bool loading;
         public static bool quit;
         static int frame;
         static double scaledTime;
         static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
-        public static MethodInfo Method(Type type, string name)
+        internal static MethodInfo Method(Type type, string name)
         {
             MethodInfo method;
             if (!methods.TryGetValue(type + "." + name, out method))
@@ -351,7 +351,7 @@ namespace UnityEngine
         }
 
         /// <summary>Awake for every behaviour that is active and has not woken, unless a scene is being made.</summary>
-        public static void WakeUp()
+        internal static void WakeUp()
         {
             if (loading)
             {
@@ -367,7 +367,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Step(Routine routine)
+        internal static void Step(Routine routine)
         {
             if (!routine.body.MoveNext())
             {
