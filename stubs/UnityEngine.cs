@@ -315,17 +315,10 @@ namespace UnityEngine
         public static bool quit;
         static int frame;
         static double scaledTime;
-        static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
         internal static MethodInfo Method(Type type, string name)
         {
-            MethodInfo method;
-            if (!methods.TryGetValue(type + "." + name, out method))
-            {
-                method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                methods[type + "." + name] = method;
-            }
-            return method;
+            return type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         }
 
         static void Call(MonoBehaviour behaviour, string name, params object[] args)
