@@ -236,6 +236,7 @@ public class AdsManager : MonoBehaviour
 
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
+        AudioListener.pause = false;
     }
 
     public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)
@@ -265,7 +266,7 @@ public class AdsManager : MonoBehaviour
         if (rewardBasedVideo.IsLoaded())
         {
             rewardBasedVideo.Show();
-            // All audio is paused while the AdMob video plays.
+            // All audio is paused while the AdMob video plays, until it is closed.
             AudioListener.pause = true;
         }
         else

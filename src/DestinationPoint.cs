@@ -7,11 +7,11 @@ public class DestinationPoint : MonoBehaviour
  
     private void OnTriggerEnter(Collider other)
     {
-        // Only the Train-tagged vehicle completes the level; this always writes the Level2 flag.
+        // Only the Train-tagged vehicle completes the level; it sets the next level's flag.
         if (other.tag == "Train")
         {
             LevelCompletePanel.SetActive(true);
-            PlayerPrefs.SetInt("Level2", 1);
+            PlayerPrefs.SetInt("Level" + (GameManager.CurrentLevel + 1), 1);
         }
   
     }

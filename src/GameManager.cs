@@ -48,7 +48,7 @@ public class GameManager : MonoBehaviour {
     void Start ()
     {
 
-        if (instance)
+        if (instance && instance != this)
         {
             DestroyImmediate(gameObject);
         }

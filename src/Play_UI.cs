@@ -120,14 +120,14 @@ public class Play_UI : MonoBehaviour {
             Time.timeScale = 1;
             PlayerPrefs.SetFloat("Petrol", 1);
             StartCoroutine("timerco");
+            // The drain loop had ended when fuel ran out, so it is started again here.
+            StartCoroutine("PetrolCo");
         }
         else
         {
             notEnoughCoin.SetActive(true);
             refillFuelPanel.SetActive(false);
         }
-        // The drain loop had ended when fuel ran out, so it is started again here.
-        StartCoroutine("PetrolCo");
     }
 
     public void NotEnoughCoin()

@@ -198,7 +198,8 @@ public class LevelTests : GameTest
         StartLevel(4);
         Do("enter Destination");
         Assert.True(ui.GameCompletepanel.activeSelf);
-        Assert.Equal(1, PlayerPrefs.GetInt("Level2"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Level5"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Level2"));
     }
 
     [Fact]

@@ -18,6 +18,13 @@ public class MenuTests : GameTest
         Assert.Equal("On", GameManager.Instance.Sound());
         Assert.Equal("Off", GameManager.Instance.Sound());
         Assert.Equal("Off", PlayerPrefs.GetString("Sound"));
+
+        UnityEngine.Object.DestroyImmediate(Find<GameManager>().gameObject);
+        PlayerPrefs.saved.Clear();
+        GameManager made = GameManager.Instance;
+        Do("wait 0.1");
+        Assert.True(made);
+        Assert.Equal(1f, PlayerPrefs.GetFloat("Petrol"));
     }
 
     [Fact]
