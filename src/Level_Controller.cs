@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Level_Controller : MonoBehaviour {
 
-    const int NUMBER_OF_LEVELS = 11;
+    public const int NUMBER_OF_LEVELS = 11;
 
     public Transform[] player_positions;
     public GameObject[] Levels;

@@ -295,16 +295,15 @@ public class Play_UI : MonoBehaviour {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + PlayerPrefs.GetInt("LevelCoins"));
         }
 
-        // Level 11 is the last, matching NUMBER_OF_LEVELS in Level_Controller, so the Next button
-        // is hidden.
-        if (GameManager.CurrentLevel==11)
+        // The last level has no Next button.
+        if (GameManager.CurrentLevel==Level_Controller.NUMBER_OF_LEVELS)
         {
             NextButton.SetActive(false);
         }
     
         // Unlocking happens only when the highest unlocked level is finished, so replays add
-        // nothing and the count never passes 11.
-        if (GameManager.CurrentLevel == PlayerPrefs.GetInt("LevelUnlocked")&& GameManager.CurrentLevel!=11)
+        // nothing and the count never passes NUMBER_OF_LEVELS.
+        if (GameManager.CurrentLevel == PlayerPrefs.GetInt("LevelUnlocked")&& GameManager.CurrentLevel!=Level_Controller.NUMBER_OF_LEVELS)
         {
             PlayerPrefs.SetInt("LevelUnlocked",PlayerPrefs.GetInt("LevelUnlocked")+1);
         }
